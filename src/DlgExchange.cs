@@ -95,8 +95,7 @@ public class DlgExchange : MonoBehaviour
 		// others are dropped.
 		m_itemStore = new EVVONIANet.elItemStoreInfo[12];
 		
-		// Only the first count packet entries are scanned, not all m_dataNum.
-		for(int i=0; i<count; ++i)
+		for(int i=0; i<pPacket.m_dataNum; ++i)
 		{
 			if(pPacket.m_itemStore[i].m_IsShow != 2)
 			    continue;
@@ -123,8 +122,8 @@ public class DlgExchange : MonoBehaviour
     }
 	
 	/// <summary>
-	/// Turns on the store button's prompt and its animation if any entry is affordable; checks all
-	/// 12 slots, including empty ones.
+	/// Turns on the store button's prompt and its animation if any entry is affordable; empty
+	/// slots are passed over.
 	/// </summary>
 	public void UpdateHave()
 	{
@@ -135,7 +134,7 @@ public class DlgExchange : MonoBehaviour
 		
 		for(int i=0; i<m_itemStore.Length; ++i)
 		{
-			if(elSingleton<Player>.Instance.GetItemCount(m_itemStore[i].m_expendType) >= m_itemStore[i].m_expendValue)
+			if(m_itemStore[i].m_IsShow == 2 && elSingleton<Player>.Instance.GetItemCount(m_itemStore[i].m_expendType) >= m_itemStore[i].m_expendValue)
 			{
 				ex_prompt.SetActive(true);
 				ex_prompt.transform.parent.animation.enabled=true;
