@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Loader;
 using EVVONIANet;
 using UnityEngine;
 using Xunit;
@@ -33,9 +34,9 @@ public class LuckTests : SceneTest
 	{
 		player.m_constellation = 4;
 		player.m_DestinyScore = 73;
-		player.m_DestinyLove = 100;
+		player.m_DestinyLove = 40;
 		player.m_DestinyMoney = 19;
-		player.m_DestinyWork = 40;
+		player.m_DestinyWork = 100;
 		Load("Mapscena");
 		DlgLuck luck = Dialog<DlgLuck>();
 		Assert.Equal("Leo", Label(luck, "Panel/LabelName"));
@@ -44,7 +45,7 @@ public class LuckTests : SceneTest
 		Assert.Equal(0, Lit(luck, "All"));
 
 		luck.Show(true);
-		Assert.Equal(new int[] { 3, 5, 0, 2 }, new int[] { Lit(luck, "All"), Lit(luck, "Love"), Lit(luck, "Money"), Lit(luck, "Work") });
+		Assert.Equal(new int[] { 3, 2, 0, 5 }, new int[] { Lit(luck, "All"), Lit(luck, "Love"), Lit(luck, "Money"), Lit(luck, "Work") });
 	}
 }
 
@@ -125,6 +126,8 @@ public class SettingTests : SceneTest
 		Assert.Equal("77", Label(setting, "Panel/account/ID"));
 		Assert.Equal(elPlatformConfig.Version, Label(setting, "Panel/Version2/Labelversion"));
 
+		SoundManager.musicOn = true;
+		SoundManager.soundOn = true;
 		setting.Show(true);
 		Assert.True(Active(setting, "Panel/music/Background"));
 		Tap("DlgSetting/Panel/music");
@@ -133,8 +136,11 @@ public class SettingTests : SceneTest
 		Assert.False(Active(setting, "Panel/sound/Background"));
 		Tap("DlgSetting/Panel/sound");
 
-		Restart(typeof(SoundManager));
-		Assert.False(SoundManager.musicOn);
-		Assert.True(SoundManager.soundOn);
+		// The next start: the game's code loaded anew reads the saved switches.
+		AssemblyLoadContext next = new AssemblyLoadContext("next start", true);
+		Type sound = next.LoadFromAssemblyPath(typeof(SoundManager).Assembly.Location).GetType("SoundManager");
+		Assert.False((bool)sound.GetField("musicOn").GetValue(null));
+		Assert.True((bool)sound.GetField("soundOn").GetValue(null));
+		next.Unload();
 	}
 }

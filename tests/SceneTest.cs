@@ -21,7 +21,6 @@ public abstract class SceneTest : IDisposable
 		File.Delete(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
 		Reset<Player>();
 		Reset<elNetManager>();
-		Restart(typeof(SoundManager));
 		player = elSingleton<Player>.Instance;
 		elPlatformConfig.ServerPort = server.Port;
 	}
@@ -34,12 +33,6 @@ public abstract class SceneTest : IDisposable
 	protected static void Reset<T>() where T : class, new()
 	{
 		typeof(elSingleton<T>).GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-	}
-
-	// Runs a class's static initializers again, as the next start of the game would.
-	protected static void Restart(Type type)
-	{
-		type.TypeInitializer.Invoke(null, null);
 	}
 
 	protected static void Load(string scene)
