@@ -45,7 +45,8 @@ namespace UnityEngine
 
 		public static void Seconds(float seconds)
 		{
-			for (int i = 0; i < Math.Ceiling(seconds / FrameTime); ++i)
+			int frames = (int)Math.Ceiling(seconds / FrameTime);
+			for (int i = 0; i < frames; ++i)
 				Frame();
 		}
 	}
