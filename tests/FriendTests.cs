@@ -35,10 +35,13 @@ public class FriendTests : SceneTest
 	}
 
 	[Fact]
-	public void SetData_OneCellEach_GiftAllSendsOneRequest()
+	public void SetData_OneCellEach_GiftAllAfterTheBoxClosedSendsOneRequest()
 	{
 		player.m_guid = 9;
 		Open(11, 12);
+		Dialog<DlgBox>().Show(true, "Delete all?");
+		Tap("DlgBox/Panel/Button-close");
+		Host.Frame();
 		Assert.True(dialog.IsShow());
 		Assert.Equal(2, grid.childCount);
 		Assert.Equal("F12", Label(Cell(1), "Label_name"));

@@ -72,7 +72,7 @@ public class AwardTests : SceneTest
 public class BoxTests : SceneTest
 {
 	[Fact]
-	public void Show_SetsTextAndButtons_YesCallsHandlerAndCloses()
+	public void Show_SetsTextAndButtons_YesCallsHandlerAndCloses_NextQuestionClosesOnOneTap()
 	{
 		Load("Mapscena");
 		DlgBox box = Dialog<DlgBox>();
@@ -84,6 +84,14 @@ public class BoxTests : SceneTest
 		Tap("DlgBox/Panel/Button-sure");
 		Assert.Equal(1, yes);
 		Assert.True(Playing(box, "Panel", "tanchuang_guanbi"));
+		Host.Frame();
+		Assert.False(box.IsShow());
+
+		box.Show(true, "Again?", delegate { yes++; });
+		Tap("DlgBox/Panel/Button-sure");
+		Assert.Equal(2, yes);
+		Host.Frame();
+		Assert.False(box.IsShow());
 	}
 
 	[Fact]

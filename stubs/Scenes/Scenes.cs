@@ -47,11 +47,14 @@ public static class Scenes
 	}
 
 	// A dialog under Root: its script, the animated Panel, and PanelBack and the close button
-	// where it has them.
+	// where it has them. As in the game, the Panel's close clip (chuangkou_xiaoshi for the windows,
+	// tanchuang_guanbi for the pop-ups) ends by deactivating the dialog.
 	static T Dialog<T>(GameObject root, bool back, bool close) where T : MonoBehaviour
 	{
 		GameObject dialog = Make(root, typeof(T).Name);
-		Make<Animation>(dialog, "Panel");
+		Animation panel = Make<Animation>(dialog, "Panel");
+		foreach (string clip in new string[] { "chuangkou_xiaoshi", "tanchuang_guanbi" })
+			panel.SetEnd(clip, delegate { dialog.SetActive(false); });
 		if (back)
 			Make<Animation>(dialog, "PanelBack");
 		if (close)

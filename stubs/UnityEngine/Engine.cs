@@ -46,15 +46,34 @@ namespace UnityEngine
 		}
 	}
 
-	// Plays no frames: it remembers the clip that was last played.
+	// Plays no frames: it remembers the clip that was last played. A clip given an end runs that
+	// end on the next frame, unless another clip is played on this Animation before then.
 	public sealed class Animation : Behaviour
 	{
 		string m_Clip;
+		Action m_End;
+		Dictionary<string, Action> m_Ends = new Dictionary<string, Action>();
+
+		public void SetEnd(string clip, Action end)
+		{
+			m_Ends[clip] = end;
+		}
 
 		public bool Play(string clip)
 		{
 			m_Clip = clip;
+			m_Ends.TryGetValue(clip, out m_End);
+			if (m_End != null)
+				Scene.Ending(this);
 			return true;
+		}
+
+		internal void End()
+		{
+			Action end = m_End;
+			m_End = null;
+			if (end != null)
+				end();
 		}
 
 		public bool IsPlaying(string clip)

@@ -23,10 +23,12 @@ namespace UnityEngine
 			get { return s_Frame; }
 		}
 
-		// One frame: Start for scripts new since the last frame, Update, then the coroutines due.
+		// One frame: the ends of clips played since the last frame, Start for scripts new since
+		// then, Update, then the coroutines due.
 		public static void Frame()
 		{
 			++s_Frame;
+			Scene.EndClips();
 			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 			foreach (GameObject root in Scene.roots.ToArray())
 				Scene.Collect(root, scripts);
@@ -56,6 +58,7 @@ namespace UnityEngine
 		internal static List<GameObject> roots = new List<GameObject>();
 		internal static bool hold;
 		static List<Routine> s_Routines = new List<Routine>();
+		static List<Animation> s_Ending = new List<Animation>();
 		static Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 
 		class Routine
@@ -71,6 +74,24 @@ namespace UnityEngine
 			foreach (GameObject root in roots.ToArray())
 				Object.Destroy(root);
 			s_Routines.Clear();
+			s_Ending.Clear();
+		}
+
+		internal static void Ending(Animation animation)
+		{
+			if (!s_Ending.Contains(animation))
+				s_Ending.Add(animation);
+		}
+
+		internal static void EndClips()
+		{
+			Animation[] ending = s_Ending.ToArray();
+			s_Ending.Clear();
+			foreach (Animation animation in ending)
+			{
+				if (animation)
+					animation.End();
+			}
 		}
 
 		static bool InScene(GameObject go)
