@@ -1,6 +1,6 @@
 namespace EVVONIANet
 {
-	public struct elFriendInfo
+	public struct elFriendInfo : IPacketItem
 	{
 		public ulong m_id;	// the friend's guid
 		public char[] m_name;
@@ -26,10 +26,7 @@ namespace EVVONIANet
 		protected override void Serialize(elPacketStream s)
 		{
 			s.Value(ref m_count);
-			if (s.IsReading)
-				m_friendList = new elFriendInfo[m_count];
-			for (int i = 0; i < m_count; ++i)
-				m_friendList[i].Serialize(s);
+			s.Items(ref m_friendList, m_count);
 		}
 	}
 

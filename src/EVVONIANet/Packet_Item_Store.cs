@@ -1,6 +1,6 @@
 namespace EVVONIANet
 {
-	public struct elItemStoreInfo
+	public struct elItemStoreInfo : IPacketItem
 	{
 		public byte m_IsShow;	// 2: shown in the store
 		public ushort m_itemId;
@@ -30,10 +30,7 @@ namespace EVVONIANet
 		protected override void Serialize(elPacketStream s)
 		{
 			s.Value(ref m_dataNum);
-			if (s.IsReading)
-				m_itemStore = new elItemStoreInfo[m_dataNum];
-			for (int i = 0; i < m_dataNum; ++i)
-				m_itemStore[i].Serialize(s);
+			s.Items(ref m_itemStore, m_dataNum);
 		}
 	}
 

@@ -1,6 +1,6 @@
 namespace EVVONIANet
 {
-	public class elMailInfo
+	public class elMailInfo : IPacketItem
 	{
 		public const int MAX_ATTACH = 4;
 		public ushort m_id;
@@ -36,14 +36,7 @@ namespace EVVONIANet
 		protected override void Serialize(elPacketStream s)
 		{
 			s.Value(ref m_count);
-			if (s.IsReading)
-				m_mailList = new elMailInfo[m_count];
-			for (int i = 0; i < m_count; ++i)
-			{
-				if (s.IsReading)
-					m_mailList[i] = new elMailInfo();
-				m_mailList[i].Serialize(s);
-			}
+			s.Items(ref m_mailList, m_count);
 		}
 	}
 

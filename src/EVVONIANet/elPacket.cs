@@ -66,6 +66,14 @@ namespace EVVONIANet
 	}
 
 	/// <summary>
+	/// An entry of a packet's list, with its fields in order.
+	/// </summary>
+	public interface IPacketItem
+	{
+		void Serialize(elPacketStream s);
+	}
+
+	/// <summary>
 	/// Writes a packet's fields, or reads them back in the same order.
 	/// </summary>
 	public sealed class elPacketStream
@@ -126,6 +134,19 @@ namespace EVVONIANet
 				ushort c = v[i];
 				Value(ref c);
 				v[i] = (char)c;
+			}
+		}
+
+		// The first count entries of a list; reading makes a list of count new entries.
+		public void Items<T>(ref T[] items, int count) where T : IPacketItem, new()
+		{
+			if (IsReading)
+				items = new T[count];
+			for (int i = 0; i < count; ++i)
+			{
+				if (IsReading)
+					items[i] = new T();
+				items[i].Serialize(this);
 			}
 		}
 	}
