@@ -112,10 +112,11 @@ public class DlgExchange : MonoBehaviour
             m_ChangeObj[i].Show(false);
         }
 
-        // Slots are filled from index 0 up to count, independent of which indices were set above.
-        for(int i=0; i<count; ++i)
+        // Each slot set above shows its entry; the others stay hidden.
+        for(int i=0; i<ChangeObjCount && i<m_itemStore.Length; ++i)
         {
-		    m_ChangeObj[i].SetData(m_itemStore[i]);
+			if(m_itemStore[i].m_IsShow == 2)
+				m_ChangeObj[i].SetData(m_itemStore[i]);
         }
 		
 		UpdateHave();

@@ -93,6 +93,10 @@ public class DlgFriend : MonoBehaviour
 				break;
 			
 			FriendBox fb = m_Grid.transform.GetChild(i).GetComponent<FriendBox>();
+			// Friends already gifted today are left out.
+			int given = 0;
+			if(elGameConfig.Get("FriendTili" + fb.D_guid, ref given))
+				continue;
 			fb.m_ButtonTili.SetActive(false);
 			// Locally remembers the gift so the gift button stays hidden for this friend until the
 			// daily reset in SetData.

@@ -220,9 +220,8 @@ public class DlgMail : MonoBehaviour
 	}
 	public void RecieveAll(GameObject obj)
 	{
-		// The list is sized by MailCount, so if the server sends more mails than UICount the
-		// entries past the visible rows stay 0.
-		ushort[] list=new ushort[MailCount];
+		// Only the mails shown in the rows are known, so the list holds at most UICount ids.
+		ushort[] list=new ushort[Math.Min(MailCount, UICount)];
 		for(int i=0;i<UICount;i++)
 		{
 			if(i>=MailCount)
@@ -240,7 +239,7 @@ public class DlgMail : MonoBehaviour
 	}
 	public void DeleteAll(GameObject obj)
 	{
-		ushort[] list=new ushort[MailCount];
+		ushort[] list=new ushort[Math.Min(MailCount, UICount)];
 		for(int i=0;i<UICount;i++)
 		{
 			if(i>=MailCount)

@@ -27,8 +27,8 @@ public class ObjGrave : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// All children of the in-parent are pooled first, so this destroys every tile, whether active
-	/// or pooled.
+	/// The active children of the in-parent are pooled first, so this destroys every tile, whether
+	/// active or pooled.
 	/// </summary>
 	public void ClearCell(){
 		this.ResetCell();
@@ -47,9 +47,10 @@ public class ObjGrave : MonoBehaviour
 		}
 		
 		// Pooled tiles stay under the in-parent and are only deactivated, so a revive reactivates
-		// them in place.
+		// them in place; only the active ones are pooled here.
 		for(int j = m_InParent.transform.childCount-1; j >=0; j--){
-			CellDeadToGrave(m_InParent.transform.GetChild(j).gameObject);
+			if(m_InParent.transform.GetChild(j).gameObject.activeSelf)
+				CellDeadToGrave(m_InParent.transform.GetChild(j).gameObject);
 		}
 	}
 	

@@ -35,24 +35,25 @@ public class FriendTests : SceneTest
 	}
 
 	[Fact]
-	public void SetData_OneCellEach_GiftAllAfterTheBoxClosedSendsOneRequest()
+	public void SetData_OneCellEach_GiftAllAfterTheBoxClosedSendsOneRequestForThoseNotGifted()
 	{
 		player.m_guid = 9;
-		Open(11, 12);
+		Open(11, 12, 13);
 		Dialog<DlgBox>().Show(true, "Delete all?");
 		Tap("DlgBox/Panel/Button-close");
 		Host.Frame();
 		Assert.True(dialog.IsShow());
-		Assert.Equal(2, grid.childCount);
+		Assert.Equal(3, grid.childCount);
 		Assert.Equal("F12", Label(Cell(1), "Label_name"));
 		Assert.Equal("head03", Sprite(Cell(1), "Sprite_head"));
 		Assert.True(Cell(0).m_ButtonTili.activeSelf);
+		Cell(0).m_ButtonTili.SendMessage("OnClick");
 
 		Tap("Panel/ButtonAll");
-		Packet_Friend_Give_CS cs = Received<Packet_Friend_Give_CS>(0);
+		Packet_Friend_Give_CS cs = Received<Packet_Friend_Give_CS>(1);
 		Assert.Equal(9UL, cs.m_guid);
 		Assert.Equal(2, cs.m_giveInfoNum);
-		Assert.Equal(12UL, cs.m_giveInfo[1].m_friendGuid);
+		Assert.Equal(13UL, cs.m_giveInfo[1].m_friendGuid);
 		Assert.Equal((byte)EVVONIACommon.MyItemElementType.MIET_HEART, cs.m_giveInfo[1].m_itemType);
 		Assert.False(Cell(0).m_ButtonTili.activeSelf || Cell(1).m_ButtonTili.activeSelf);
 	}

@@ -90,7 +90,7 @@ public class PropToolTests : SceneTest
 public class TilePoolTests : SceneTest
 {
 	[Fact]
-	public void ReviveReusesOldest_DeadPools_ResetPoolsAll_ClearDestroys()
+	public void ReviveReusesOldest_DeadPools_ResetPoolsEachOnce_ClearDestroys()
 	{
 		Load("GameScene");
 		GameObject inParent = new GameObject("in");
@@ -108,6 +108,9 @@ public class TilePoolTests : SceneTest
 
 		grave.ResetCell();
 		Assert.False(first.activeSelf || second.activeSelf);
+		for (int i = 0; i < 3; ++i)
+			grave.CellReviveFromGrave();
+		Assert.Equal(3, inParent.transform.childCount);
 		grave.ClearCell();
 		Assert.False(first || second);
 		Assert.Equal(0, inParent.transform.childCount);

@@ -173,15 +173,16 @@ public class ExchangeTests : SceneTest
 	}
 
 	[Fact]
-	public void HiddenEntriesSkipped_PromptOnlyWhenAffordable_UpdateDataRecounts()
+	public void HiddenEntriesSkipped_SlotByType_PromptOnlyWhenAffordable_UpdateDataRecounts()
 	{
 		Load("Mapscena");
 		DlgExchange exchange = Dialog<DlgExchange>();
-		exchange.SetData(Store(Entry(1, 20, 1, 9, 1), Entry(2, 20, 3, 6, 2)));
+		exchange.SetData(Store(Entry(1, 20, 1, 9, 1), Entry(2, 20, 3, 6, 2), Entry(2, 22, 1, 7, 1)));
 		Transform slot = exchange.transform.Find("Panel/obj_exchange01");
 		Assert.Equal("item6", Sprite(slot, "obj_award/icon"));
 		Assert.Equal("0/3", Label(slot, "Label"));
 		Assert.False(Active(exchange, "Panel/obj_exchange02"));
+		Assert.Equal("item7", Sprite(exchange, "Panel/obj_exchange03/obj_award/icon"));
 		GameObject prompt = GameObject.Find("ButtonExchange").transform.Find("Sprite_exPrompt").gameObject;
 		Assert.False(prompt.activeSelf);
 

@@ -16,9 +16,10 @@ public class TableTests : SceneTest
 	}
 
 	[Fact]
-	public void InitTable_LoadsBothShippedTables()
+	public void InitTable_LoadsBothShippedTables_AfterAGetterToo()
 	{
 		Load("Mapscena");
+		Assert.Equal("Ming", elTableManager.GetRandomnameByID(1).Name);
 		StringWriter log = new StringWriter();
 		TextWriter console = Console.Out;
 		Console.SetOut(log);
@@ -28,14 +29,13 @@ public class TableTests : SceneTest
 		Assert.Contains("random_name.txt OK! Record(3)", log.ToString());
 		Assert.Contains("sensitive_word.txt OK! Record(3)", log.ToString());
 		Assert.Equal("cheat", elTableManager.GetSensitiveWordByID(2).Content);
-		Assert.Equal("Ming", elTableManager.GetRandomnameByID(1).Name);
 		Assert.Null(elTableManager.GetRandomnameByID(4));
 	}
 
 	[Fact]
 	public void FileInWorkingFolder_IsReadBeforeShippedOne()
 	{
-		File.WriteAllText("Tables/random_name", "9\tZhao\tYun\n");
+		File.WriteAllText("Tables/random_name.txt", "9\tZhao\tYun\n");
 		try
 		{
 			Assert.Equal("Zhao", elTableManager.GetRandomnameByID(9).Surname);
@@ -43,7 +43,7 @@ public class TableTests : SceneTest
 		}
 		finally
 		{
-			File.Delete("Tables/random_name");
+			File.Delete("Tables/random_name.txt");
 		}
 	}
 
@@ -52,19 +52,19 @@ public class TableTests : SceneTest
 	{
 		try
 		{
-			File.WriteAllText("Tables/sensitive_word", "1\tword\n");
+			File.WriteAllText("Tables/sensitive_word.txt", "1\tword\n");
 			elTableException e = Assert.Throws<elTableException>(delegate { elTableManager.GetSensitiveWord(); });
 			Assert.Contains("sensitive_word.txt error as CodeSize:MAX_RECORD not Equal DataSize:1", e.Message);
 
-			File.WriteAllText("Tables/random_name", "1\tLi\tMing\n\tWang\tFang\n");
+			File.WriteAllText("Tables/random_name.txt", "1\tLi\tMing\n\tWang\tFang\n");
 			e = Assert.Throws<elTableException>(delegate { elTableManager.GetRandomname(); });
 			Assert.Equal("Load Filerandom_name.txt Fail!!!", e.Message);
 			Assert.Single(elTableManager.GetRandomname());
 		}
 		finally
 		{
-			File.Delete("Tables/sensitive_word");
-			File.Delete("Tables/random_name");
+			File.Delete("Tables/sensitive_word.txt");
+			File.Delete("Tables/random_name.txt");
 		}
 	}
 }

@@ -22,16 +22,16 @@ namespace evvonia.Table
         static public bool ReaderPList(string xmlFile,SerializableTable _fun, Hashtable _hash)
         {
 			// Only the text before the first dot is kept, so "sensitive_word.txt" becomes
-			// "Tables/sensitive_word". Resources.Load takes paths without the extension, and the
-			// disk check uses the same relative path.
+			// "Tables/sensitive_word". Resources.Load takes paths without the extension; the disk
+			// check looks for the file with its own name, "Tables/sensitive_word.txt".
 			string name = xmlFile.Split('.')[0];
 			string fullPath = "Tables/"+name;
 			string[] lines;
-            if(System.IO.File.Exists(fullPath))
+            if(System.IO.File.Exists("Tables/"+xmlFile))
 			{
 				Debug.LogWarning("load from txt");
 				StreamReader sr=null;
-				sr=File.OpenText(fullPath);
+				sr=File.OpenText("Tables/"+xmlFile);
 				string nowStr=sr.ReadToEnd();
 				sr.Close();
 				// Lines split only on '\n', so files with CRLF endings keep a '\r' at the end of
@@ -94,10 +94,12 @@ namespace evvonia.Table
         }
 
         /// <summary>
-        /// Coroutine that loads one table per frame into the same shared tables the getters fill.
+        /// Coroutine that loads one table per frame into the same shared tables the getters fill,
+        /// emptying each first.
         /// </summary>
         public System.Collections.IEnumerator InitTable()
         {
+            g_Randomname.Clear();
             elTableRandomName s_TabRandomName = new elTableRandomName();
             if (s_TabRandomName.LoadTable(g_Randomname))
             {
@@ -105,6 +107,7 @@ namespace evvonia.Table
             }
             yield return null;
 
+            g_SensitiveWord.Clear();
             elTableSensitiveWord s_TabSensitiveWord = new elTableSensitiveWord();
             if (s_TabSensitiveWord.LoadTable(g_SensitiveWord))
             {
