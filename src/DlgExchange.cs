@@ -84,13 +84,6 @@ public class DlgExchange : MonoBehaviour
 		EVVONIANet.Packet_Item_Store_SC pPacket = new EVVONIANet.Packet_Item_Store_SC();
 		pPacket.ByteToPacket(pData);
 		
-		// count ends as the number of entries with m_IsShow == 2.
-		int count = pPacket.m_dataNum;
-		for(int i=0; i<pPacket.m_dataNum; ++i)
-		{
-			if(pPacket.m_itemStore[i].m_IsShow != 2)
-				count--;
-		}
 		// Fixed 12 slots, indexed by expend type minus 20, so types 20..31 map to slots 0..11 and
 		// others are dropped.
 		m_itemStore = new EVVONIANet.elItemStoreInfo[12];

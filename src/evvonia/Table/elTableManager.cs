@@ -26,12 +26,13 @@ namespace evvonia.Table
 			// check looks for the file with its own name, "Tables/sensitive_word.txt".
 			string name = xmlFile.Split('.')[0];
 			string fullPath = "Tables/"+name;
+			string filePath = "Tables/"+xmlFile;
 			string[] lines;
-            if(System.IO.File.Exists("Tables/"+xmlFile))
+            if(System.IO.File.Exists(filePath))
 			{
 				Debug.LogWarning("load from txt");
 				StreamReader sr=null;
-				sr=File.OpenText("Tables/"+xmlFile);
+				sr=File.OpenText(filePath);
 				string nowStr=sr.ReadToEnd();
 				sr.Close();
 				// Lines split only on '\n', so files with CRLF endings keep a '\r' at the end of
