@@ -12,7 +12,7 @@ struct MailUI
 	public GameObject m_jieshou;
 	GameObject m_SpriteJieshou;
 	GameObject m_SpriteShanchu;
-	GameObject ex_pramote;
+	GameObject ex_prompt;
 	UILabel m_text;
 	UILabel m_number;
 	UILabel m_Time;
@@ -29,13 +29,13 @@ struct MailUI
 		m_text=m_MainUI.transform.Find("Label").GetComponent<UILabel>();
 		m_number=m_MainUI.transform.Find("LabelCount").GetComponent<UILabel>();
 		m_Time=m_MainUI.transform.Find("LabelTime").GetComponent<UILabel>();
-		ex_pramote = GameObject.Find("ButtonMail/Sprite_exPrompt");
+		ex_prompt = GameObject.Find("ButtonMail/Sprite_exPrompt");
 	}
 	public void Show(bool show)
 	{
 		// Every row shares the same exclamation prompt, so hiding any row turns the prompt off and
 		// showing any row turns it on.
-		ex_pramote.SetActive(show);
+		ex_prompt.SetActive(show);
 		m_MainUI.SetActive(show);
 	}
 	public UInt16 GetMailId()
@@ -79,38 +79,36 @@ struct MailUI
 		m_text.text=tip;
 		// m_expire_time is in seconds: 200000 gives 3333 minutes, 55 hours, 7 hours past 2 whole
 		// days, so "2" plus the day suffix is shown; only under a day are the hours shown.
-		ulong min = m_Info.m_expire_time%60;
-		ulong hour = m_Info.m_expire_time/60;
-		ulong min2 =hour%60;
-		ulong hour2=hour/60%24;
-		hour=hour/60/24;
+		ulong minutes = m_Info.m_expire_time/60;
+		ulong hours=minutes/60%24;
+		ulong days=minutes/60/24;
 		string str="";
-		if (hour>0)
-			str=hour.ToString()+LanguageManager.tian;
+		if (days>0)
+			str=days.ToString()+LanguageManager.tian;
 		else
-			str=hour2+LanguageManager.shi;
+			str=hours+LanguageManager.shi;
 		m_Time.text=str;
 	}
 	public void Delete()
 	{
 		ushort[] list=new ushort[1];
 		list[0]=m_Info.m_id;
-		Packet_Mail_Del_CS scData = new Packet_Mail_Del_CS ();
-		scData.m_guid = elSingleton<Player>.Instance.GetGuid();
-		scData.m_mailNum = 1;
+		Packet_Mail_Del_CS cs = new Packet_Mail_Del_CS ();
+		cs.m_guid = elSingleton<Player>.Instance.GetGuid();
+		cs.m_mailNum = 1;
 		// m_mailId must already be allocated by the packet with room for the ids copied in.
-		Array.Copy (list, scData.m_mailId, list.Length);
-		elSingleton<elNetManager>.Instance.Send(scData.PacketToByte(), false, true, false, false);
+		Array.Copy (list, cs.m_mailId, list.Length);
+		elSingleton<elNetManager>.Instance.Send(cs.PacketToByte(), false, true, false, false);
 	}
 	public void Receive()
 	{
 		ushort[] list=new ushort[1];
 		list[0]=m_Info.m_id;
-		Packet_Mail_Receive_CS scData = new Packet_Mail_Receive_CS ();
-		scData.m_guid = elSingleton<Player>.Instance.GetGuid();
-		scData.m_mailNum = 1;
-		Array.Copy (list, scData.m_mailId, list.Length);
-		elSingleton<elNetManager>.Instance.Send(scData.PacketToByte(), false, true, false, false);
+		Packet_Mail_Receive_CS cs = new Packet_Mail_Receive_CS ();
+		cs.m_guid = elSingleton<Player>.Instance.GetGuid();
+		cs.m_mailNum = 1;
+		Array.Copy (list, cs.m_mailId, list.Length);
+		elSingleton<elNetManager>.Instance.Send(cs.PacketToByte(), false, true, false, false);
 	}
 }
 public class DlgMail : MonoBehaviour
@@ -139,7 +137,7 @@ public class DlgMail : MonoBehaviour
 			m_UIControl[i].Init(this.transform.Find(str).gameObject);
 			UIEventListener.Get(m_UIControl[i].m_jieshou).onClick = DoReceive;
 		}
-		UIEventListener.Get(this.transform.Find("Panel/GameObject/Button-JieShou").gameObject).onClick =RecieveAll;
+		UIEventListener.Get(this.transform.Find("Panel/GameObject/Button-JieShou").gameObject).onClick =ReceiveAll;
 		UIEventListener.Get(this.transform.Find("Panel/Button-close").gameObject).onClick=ButtonNo;
 	}
 	void Start () 
@@ -218,7 +216,7 @@ public class DlgMail : MonoBehaviour
 			m_UIControl[i].SetInfo(scData.m_mailList[i]);
 		}
 	}
-	public void RecieveAll(GameObject obj)
+	public void ReceiveAll(GameObject obj)
 	{
 		// Only the mails shown in the rows are known, so the list holds at most UICount ids.
 		ushort[] list=new ushort[Math.Min(MailCount, UICount)];
@@ -230,12 +228,12 @@ public class DlgMail : MonoBehaviour
 			}
 			list[i]=m_UIControl[i].GetMailId();
 		}
-		Packet_Mail_Receive_CS scData = new Packet_Mail_Receive_CS ();
-		scData.m_guid = elSingleton<Player>.Instance.GetGuid();
+		Packet_Mail_Receive_CS cs = new Packet_Mail_Receive_CS ();
+		cs.m_guid = elSingleton<Player>.Instance.GetGuid();
 		// The count is cast to a byte, so more than 255 ids would wrap.
-		scData.m_mailNum = (byte)list.Length;
-		Array.Copy (list, scData.m_mailId, list.Length);
-		elSingleton<elNetManager>.Instance.Send(scData.PacketToByte(), false, true, false, false);
+		cs.m_mailNum = (byte)list.Length;
+		Array.Copy (list, cs.m_mailId, list.Length);
+		elSingleton<elNetManager>.Instance.Send(cs.PacketToByte(), false, true, false, false);
 	}
 	public void DeleteAll(GameObject obj)
 	{
@@ -248,10 +246,10 @@ public class DlgMail : MonoBehaviour
 			}
 			list[i]=m_UIControl[i].GetMailId();
 		}
-		Packet_Mail_Del_CS scData = new Packet_Mail_Del_CS ();
-		scData.m_guid = elSingleton<Player>.Instance.GetGuid();
-		scData.m_mailNum = (byte)list.Length;
-		Array.Copy (list, scData.m_mailId, list.Length);
-		elSingleton<elNetManager>.Instance.Send(scData.PacketToByte(), false, true, false, false);
+		Packet_Mail_Del_CS cs = new Packet_Mail_Del_CS ();
+		cs.m_guid = elSingleton<Player>.Instance.GetGuid();
+		cs.m_mailNum = (byte)list.Length;
+		Array.Copy (list, cs.m_mailId, list.Length);
+		elSingleton<elNetManager>.Instance.Send(cs.PacketToByte(), false, true, false, false);
 	}
 }
