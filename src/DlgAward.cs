@@ -3,7 +3,7 @@ using UnityEngine;
 public class DlgAward : MonoBehaviour {
 
 #region vars and define
-    GameObject[] AWardObj;
+    GameObject[] AwardObj;
     GameObject[] AwardDone ;
     GameObject[] AwardDoing ;
     public GameObject Jinbi ;
@@ -17,7 +17,7 @@ public class DlgAward : MonoBehaviour {
     // Use this for initialization
 	void Awake () {
         AwardData = new string[AwardCount];
-        AWardObj = new GameObject[AwardCount];
+        AwardObj = new GameObject[AwardCount];
         AwardDone = new GameObject[AwardCount];
         AwardDoing = new GameObject[AwardCount];
         Jinbi = transform.Find("Panel/obj_award/jinbi").gameObject;
@@ -31,10 +31,10 @@ public class DlgAward : MonoBehaviour {
             }
             // A missing slot child makes Find return null, and .gameObject then throws, so every
             // slot must exist.
-            AWardObj[i] = transform.Find(name).gameObject;
-            AwardDoing[i] = AWardObj[i].transform.Find("doing").gameObject;
+            AwardObj[i] = transform.Find(name).gameObject;
+            AwardDoing[i] = AwardObj[i].transform.Find("doing").gameObject;
             AwardDoing[i].SetActive(false);
-            AwardDone[i] = AWardObj[i].transform.Find("done").gameObject;
+            AwardDone[i] = AwardObj[i].transform.Find("done").gameObject;
             AwardDone[i].SetActive(false);
         }
         // Init must run after the lookups above, because it reads all three object arrays.
@@ -108,9 +108,9 @@ public class DlgAward : MonoBehaviour {
         for (int i = 0; i < AwardCount; i++)
         {
             AwardData[i] = string.Empty;
-            if (AWardObj[i])
+            if (AwardObj[i])
             {
-                AWardObj[i].SetActive(false);
+                AwardObj[i].SetActive(false);
             }
             
             AwardDoing[i].SetActive(false);
@@ -136,7 +136,7 @@ public class DlgAward : MonoBehaviour {
             else if (i == elSingleton<Player>.Instance.GetReward())
             {
                 AwardDoing[i].SetActive(true);
-                Jinbi.transform.localPosition = new Vector3(AWardObj[i].transform.localPosition.x, AWardObj[i].transform.localPosition.y, -50);
+                Jinbi.transform.localPosition = new Vector3(AwardObj[i].transform.localPosition.x, AwardObj[i].transform.localPosition.y, -50);
             }
         }
     }
@@ -149,9 +149,9 @@ public class DlgAward : MonoBehaviour {
     {
         HaveData = true;
         //格式Index;isitem;itemId,name
-        char[] aa = {','};
-        char[] bb = { ';' };
-        string[] temp = dataStr.Split(bb);
+        char[] comma = {','};
+        char[] semicolon = { ';' };
+        string[] temp = dataStr.Split(semicolon);
         int index = int.Parse(temp[0]);
         // Out-of-range indexes are dropped without storing anything.
         if (index < 0 || index >= AwardCount)
@@ -162,13 +162,13 @@ public class DlgAward : MonoBehaviour {
         // of 0 or less, or no icon.
         AwardData[index] = dataStr;
         int isitem = int.Parse(temp[1]);
-        UISprite icon = AWardObj[index].transform.Find("icon").GetComponent<UISprite>();
+        UISprite icon = AwardObj[index].transform.Find("icon").GetComponent<UISprite>();
         if (isitem<=0||!icon)
         {
             return;
         }
 
-        AWardObj[index].SetActive(true);
+        AwardObj[index].SetActive(true);
         if (index < elSingleton<Player>.Instance.GetReward())
         {
             AwardDone[index].SetActive(true);
@@ -176,19 +176,19 @@ public class DlgAward : MonoBehaviour {
         else if (index == elSingleton<Player>.Instance.GetReward())
         {
             AwardDoing[index].SetActive(true);
-            Jinbi.transform.localPosition = new Vector3(AWardObj[index].transform.localPosition.x, AWardObj[index].transform.localPosition.y, -50);
+            Jinbi.transform.localPosition = new Vector3(AwardObj[index].transform.localPosition.x, AwardObj[index].transform.localPosition.y, -50);
         }
-        UILabel lable = AWardObj[index].transform.Find("Label").GetComponent<UILabel>();
+        UILabel label = AwardObj[index].transform.Find("Label").GetComponent<UILabel>();
         if (isitem == 1)
         {
-            string[] item = temp[2].Split(aa);
+            string[] item = temp[2].Split(comma);
             icon.spriteName = elSingleton<Player>.Instance.GetItemIcon(int.Parse(item[0]));
-            lable.text = item[1];
+            label.text = item[1];
         }
         else
         {
             icon.spriteName = string.Empty;
-            lable.text = "1";
+            label.text = "1";
         }
     }
 

@@ -16,9 +16,9 @@ public class DlgSetting : MonoBehaviour
 	GameObject m_ButtonWake;
 	Animation m_Panel;
 	GameObject m_musicBack;
-	GameObject m_musicChak;
+	GameObject m_musicCheck;
 	GameObject m_SoundBack;
-	GameObject m_SoundChak;
+	GameObject m_SoundCheck;
 	void Awake()
 	{
 		m_head=this.transform.Find("Panel/Head/headsprite").GetComponent<UISprite>();
@@ -43,9 +43,9 @@ public class DlgSetting : MonoBehaviour
 		m_ButtonWake=this.transform.Find("Panel/wake").gameObject;
 		UIEventListener.Get(m_ButtonWake).onClick = DoButtonWake;
 		m_musicBack=m_ButtonMusic.transform.Find("Background").gameObject;
-		m_musicChak=m_ButtonMusic.transform.Find("Checkmark").gameObject;
+		m_musicCheck=m_ButtonMusic.transform.Find("Checkmark").gameObject;
 		m_SoundBack=m_ButtonSound.transform.Find("Background").gameObject;
-		m_SoundChak=m_ButtonSound.transform.Find("Checkmark").gameObject;
+		m_SoundCheck=m_ButtonSound.transform.Find("Checkmark").gameObject;
 		UIEventListener.Get(this.transform.Find("Panel/Button-close").gameObject).onClick=ButtonNo;
 		UILabel version=this.transform.Find("Panel/Version1/Labelversion").GetComponent<UILabel>();
 		if(version)
@@ -60,7 +60,7 @@ public class DlgSetting : MonoBehaviour
 		// The background is shown while on and the checkmark while off, the reverse of a usual
 		// checkbox.
 		m_musicBack.SetActive(SoundManager.musicOn);
-		m_musicChak.SetActive(!SoundManager.musicOn);
+		m_musicCheck.SetActive(!SoundManager.musicOn);
 		// Every refresh also saves the setting, including the refresh done on each open.
 		elSingleton<SoundManager>.Instance.SaveMusic();
 	}
@@ -68,7 +68,7 @@ public class DlgSetting : MonoBehaviour
 	void UpdateSound()
 	{
 		m_SoundBack.SetActive(SoundManager.soundOn);
-		m_SoundChak.SetActive(!SoundManager.soundOn);
+		m_SoundCheck.SetActive(!SoundManager.soundOn);
 		elSingleton<SoundManager>.Instance.SaveSound();
 	}
 	// Use this for initialization
