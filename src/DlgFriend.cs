@@ -23,9 +23,9 @@ public class DlgFriend : MonoBehaviour
 	
 	GameObject m_Grid = null;
 	UIScrollView scroll = null;
-	UIGrid m_gr = null;
+	UIGrid m_UIGrid = null;
 
-	LevelSelectionScript sec;
+	LevelSelectionScript levelSelection;
     void Awake()
     {
 		cellObj = (GameObject)Resources.Load("GamePrefab/FriendBox");
@@ -44,10 +44,10 @@ public class DlgFriend : MonoBehaviour
         UIEventListener.Get(ButtonAll).onClick = ButtonTiliAll;
 		
 		m_Grid = transform.FindChild("Panel/FriendList/Grid").gameObject;
-		m_gr = m_Grid.GetComponent<UIGrid>();
+		m_UIGrid = m_Grid.GetComponent<UIGrid>();
 		scroll = transform.FindChild("Panel/FriendList").GetComponent<UIScrollView>();
 		
-		sec=GameObject.Find("Root").GetComponent<LevelSelectionScript>();
+		levelSelection=GameObject.Find("Root").GetComponent<LevelSelectionScript>();
     }
 
     void Start()
@@ -62,7 +62,7 @@ public class DlgFriend : MonoBehaviour
 			return;
 		}
 		
-		if(sec && sec.dlgBox && sec.dlgBox.IsShow())
+		if(levelSelection && levelSelection.dlgBox && levelSelection.dlgBox.IsShow())
 			return;
 		
 		elSingleton<elNetManager>.Instance.m_PacketHandler_Game.Packet_FriendAddListSend();
@@ -75,7 +75,7 @@ public class DlgFriend : MonoBehaviour
 			return;
 		}
 		
-		if(sec && sec.dlgBox && sec.dlgBox.IsShow())
+		if(levelSelection && levelSelection.dlgBox && levelSelection.dlgBox.IsShow())
 			return;
 		
 		// Gifting to all only works in the normal list state.
@@ -89,7 +89,7 @@ public class DlgFriend : MonoBehaviour
 		for(int i = 0; i < m_Grid.transform.childCount; ++i)
 		{
 			// At most 200 friends are gifted per packet; the count is sent as a byte.
-			if(count>=200)
+			if(count>=EVVONIANet.Packet_Friend_Give_CS.MAX_GIVE)
 				break;
 			
 			FriendBox fb = m_Grid.transform.GetChild(i).GetComponent<FriendBox>();
@@ -241,8 +241,8 @@ public class DlgFriend : MonoBehaviour
 		{
 			m_Grid.transform.GetChild(i).transform.localPosition = Vector3.one;
 		}
-		m_gr.enabled = true;
-		m_gr.repositionNow = true;
+		m_UIGrid.enabled = true;
+		m_UIGrid.repositionNow = true;
 		scroll.UpdatePosition();
 	}
 	
@@ -257,12 +257,12 @@ public class DlgFriend : MonoBehaviour
 		m_IsFriendState = state;
 	}
 	
-	public void SetAddData(int idx, ulong Guid, string name, byte oFriendConstella)
+	public void SetAddData(int idx, ulong Guid, string name, byte constellation)
 	{
 		GameObject obj = CellReviveFromGrave();
 		FriendBox box = obj.transform.GetComponent<FriendBox>();
 		
-		box.SetInfo(Guid, name, oFriendConstella);
+		box.SetInfo(Guid, name, constellation);
 	}
 	
     public void SetData(byte[] pData)
