@@ -18,11 +18,11 @@ public sealed class elTableException : IOException
     /// <summary>
     /// 格式化错误信息，生成异常类
     /// </summary>
-    internal static elTableException ErrorReader(string fort, params object[] args)
+    internal static elTableException ErrorReader(string format, params object[] args)
     {
-        // fort uses composite format; a placeholder without a matching arg throws FormatException
-        // instead.
-        string str = string.Format(fort, args);
+        // format is a composite format string; a placeholder without a matching arg throws
+        // FormatException instead.
+        string str = string.Format(format, args);
         return new elTableException(str);
     }
 }

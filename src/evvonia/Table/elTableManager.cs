@@ -15,18 +15,18 @@ namespace evvonia.Table
 
         /**
          *   ReaderPList
-         *   @param xmlFile [加载的数据表文件名]
+         *   @param fileName [加载的数据表文件名]
          *   @param _fun [处理表中每一行数据的回调函数]
          *   @param _hash [存放表数据的容器]
          */
-        static public bool ReaderPList(string xmlFile,SerializableTable _fun, Hashtable _hash)
+        static public bool ReaderPList(string fileName,SerializableTable _fun, Hashtable _hash)
         {
 			// Only the text before the first dot is kept, so "sensitive_word.txt" becomes
 			// "Tables/sensitive_word". Resources.Load takes paths without the extension; the disk
 			// check looks for the file with its own name, "Tables/sensitive_word.txt".
-			string name = xmlFile.Split('.')[0];
+			string name = fileName.Split('.')[0];
 			string fullPath = "Tables/"+name;
-			string filePath = "Tables/"+xmlFile;
+			string filePath = "Tables/"+fileName;
 			string[] lines;
             if(System.IO.File.Exists(filePath))
 			{
@@ -37,31 +37,31 @@ namespace evvonia.Table
 				sr.Close();
 				// Lines split only on '\n', so files with CRLF endings keep a '\r' at the end of
 				// the last column.
-				lines = ((string)nowStr).Split(new char[] { '\n' });
+				lines = nowStr.Split(new char[] { '\n' });
 			}else{
 				Debug.LogWarning("load from localdata");
 				TextAsset textAsset = Resources.Load(fullPath, typeof(TextAsset)) as TextAsset;   
 				// A missing resource gives a null asset, and reading text then throws
 				// NullReferenceException.
-				lines = ((string)textAsset.text).Split(new char[] { '\n' });
+				lines = textAsset.text.Split(new char[] { '\n' });
 			}
             foreach (var line in lines)
             {
                 if (string.IsNullOrEmpty(line)) continue;
-                var valus   = line.Split(new char[] { '\t' });
+                var values = line.Split(new char[] { '\t' });
 
-                if (valus.Length == 0) continue;
+                if (values.Length == 0) continue;
 
-                string skey = valus[0];
+                string skey = values[0];
                 // A row with an empty first column stops the read and returns false. Rows already
                 // handed to the callback stay in the table.
                 if (string.IsNullOrEmpty(skey)) return false;
 
                 // Column 0 is the key, so index 0 in the list is the file's second column.
                 ArrayList valuesList = new ArrayList();
-                for (int i = 1; i < valus.Length; i ++)
+                for (int i = 1; i < values.Length; i ++)
                 {
-                    valuesList.Add(valus[i]);
+                    valuesList.Add(values[i]);
                 }
 
 				_fun( valuesList, skey, _hash);
@@ -117,21 +117,21 @@ namespace evvonia.Table
             yield return null;
         }
 
-        static public elTableRandomName GetRandomnameByID(int nIdex)
+        static public elTableRandomName GetRandomnameByID(int nIndex)
         {
             // Keys are stored as int, so lookups match only int keys.
-            if (GetRandomname().ContainsKey(nIdex))
+            if (GetRandomname().ContainsKey(nIndex))
             {
-                return g_Randomname[nIdex] as elTableRandomName;
+                return g_Randomname[nIndex] as elTableRandomName;
             }
             return null;
         }
 
-        static public elTableSensitiveWord GetSensitiveWordByID(int nIdex)
+        static public elTableSensitiveWord GetSensitiveWordByID(int nIndex)
         {
-            if (GetSensitiveWord().ContainsKey(nIdex))
+            if (GetSensitiveWord().ContainsKey(nIndex))
             {
-                return g_SensitiveWord[nIdex] as elTableSensitiveWord;
+                return g_SensitiveWord[nIndex] as elTableSensitiveWord;
             }
             return null;
         }

@@ -74,7 +74,6 @@ public class elTableSensitiveWord : ITableOperate
         // name.
         elTableSensitiveWord tabRecord = new elTableSensitiveWord();
         tabRecord.m_Content = valuesList[(int)_ID.ID_CONTENT] as string;
-        string s_Temp = valuesList[(int)_ID.ID_TEMP] as string;
         _hash.Add(nID, tabRecord);
     }
 }
