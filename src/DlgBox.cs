@@ -82,7 +82,6 @@ public class DlgBox : MonoBehaviour
         m_EventYes = null;
         m_EventNo = null;
 		
-		GameObject root =GameObject.Find("Root");
         if (show)
         {
             // True when Show(true) runs while already open, e.g. from inside a Yes/No handler; the

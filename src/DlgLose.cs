@@ -153,7 +153,6 @@ public class DlgLose : MonoBehaviour
 	
     public void Show(bool show)
     {
-		GameObject root =GameObject.Find("Root");
         if (show)
         {
             if (!IsShow())

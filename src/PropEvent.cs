@@ -53,13 +53,13 @@ public class PropEvent : MonoBehaviour
 			
 			if(mana.m_PropToolsState == PropToolsEnum.Switch){
 				tips_icon.spriteName = "item4";
-				tips_shuoming.text = LanguageManager.SwitchText.ToString();
+				tips_shuoming.text = LanguageManager.SwitchText;
 			}else if(mana.m_PropToolsState == PropToolsEnum.SwapSoFar){
 				tips_icon.spriteName = "item5";
-				tips_shuoming.text = LanguageManager.SwapSoFarText.ToString();
+				tips_shuoming.text = LanguageManager.SwapSoFarText;
 			}else if(mana.m_PropToolsState == PropToolsEnum.KillOne){
 				tips_icon.spriteName = "item2";
-				tips_shuoming.text = LanguageManager.KillOneText.ToString();
+				tips_shuoming.text = LanguageManager.KillOneText;
 			}
 			
 			mana.ShowBackEff(true);
