@@ -220,12 +220,8 @@ public class DlgMail : MonoBehaviour
 	{
 		// Only the mails shown in the rows are known, so the list holds at most UICount ids.
 		ushort[] list=new ushort[Math.Min(MailCount, UICount)];
-		for(int i=0;i<UICount;i++)
+		for(int i=0;i<list.Length;i++)
 		{
-			if(i>=MailCount)
-			{
-				break;
-			}
 			list[i]=m_UIControl[i].GetMailId();
 		}
 		Packet_Mail_Receive_CS cs = new Packet_Mail_Receive_CS ();
@@ -238,12 +234,8 @@ public class DlgMail : MonoBehaviour
 	public void DeleteAll(GameObject obj)
 	{
 		ushort[] list=new ushort[Math.Min(MailCount, UICount)];
-		for(int i=0;i<UICount;i++)
+		for(int i=0;i<list.Length;i++)
 		{
-			if(i>=MailCount)
-			{
-				break;
-			}
 			list[i]=m_UIControl[i].GetMailId();
 		}
 		Packet_Mail_Del_CS cs = new Packet_Mail_Del_CS ();
